@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Windows.Security.Credentials;
-using Windows.Security.Cryptography;
 
 namespace FenbeVo
 {
