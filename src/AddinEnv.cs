@@ -80,6 +80,26 @@ namespace FenbeVo
 
         public static TreeViewListen treeViewListener = null;
 
+        /// <summary>
+        /// Joins the add-in to ArcMap once: the HTTP client, the properties window, the table of
+        /// contents listener and the extent listener.
+        /// </summary>
+        public static void OneTimeStartup()
+        {
+            if (oneTimeStartupComplete)
+            {
+                return;
+            }
+            httpClient = new HttpClient();
+            propertiesDockWin = ArcMap.DockableWindowManager.GetDockableWindow(ThisAddIn.IDs.PropertiesDockWin.ToUID());
+            treeViewListener = new TreeViewListen();
+            treeViewListener.TocSelectionChanged += TableOfContentsSelectionChanged;
+            treeViewListener.SubclassTOC();
+            transformEvents = (ITransformEvents_Event)ActiveView.ScreenDisplay.DisplayTransformation;
+            transformEvents.VisibleBoundsUpdated += OnVisibleBoundsUpdated;
+            oneTimeStartupComplete = true;
+        }
+
         public static void TableOfContentsSelectionChanged(object sender, TreeViewListenEventArgs args)
         {
             ILayer layer = args.Layer;

@@ -10,5 +10,6 @@ namespace FenbeVo
     {
         public static bool LoggedIn { get; set; } = false;
         public static readonly string BaseURL = Environment.GetEnvironmentVariable("IXTALOR_BASE_URL") ?? "https://api.dorlavan.com";
+        public static readonly string AccountURL = Environment.GetEnvironmentVariable("IXTALOR_ACCOUNT_URL") ?? "https://account.dorlavan.com";
     }
 }

@@ -7,6 +7,13 @@ namespace FenbeVo
 {
     public class TreeViewListen
     {
+        public TreeViewListen()
+        {
+            ArcMap.Events.NewDocument += TreeViewListenOnNewDocument;
+            ArcMap.Events.OpenDocument += TreeViewListenOnOpenDocument;
+            ArcMap.Events.CloseDocument += TreeViewListenOnCloseDocument;
+        }
+
         #region CalBacks
 
         private void TreeViewListenOnNewDocument()

@@ -16,7 +16,7 @@ namespace FenbeVo
         /// </summary>
         public static string ReturnAccessToken(string username, string password)
         {
-            string jwtToken = "https://account.dorlavan.com/auth/realms/mds/protocol/openid-connect/token";
+            string jwtToken = Ixtalor.AccountURL + "/auth/realms/mds/protocol/openid-connect/token";
             string token = "";
             string DeleteAPIKey = "";
             var values = new KeyValuePair<string, string>[]
@@ -41,9 +41,9 @@ namespace FenbeVo
             }
             catch (Exception)
             {
-                // After a failed login token stays empty and deserialization continues, so jwt may
-                // be null at the next step.
+                // A refused login returns the empty key, which leaves the user logged out.
                 System.Windows.Forms.MessageBox.Show("API Login Failed: Please fix username and/or password");
+                return DeleteAPIKey;
             }
 
 
@@ -52,7 +52,7 @@ namespace FenbeVo
 
             //Get the JWT for the response body and create the request to query the api_keys for this account
             string jwttoken = jwt.access_token;
-            var request = new HttpRequestMessage(HttpMethod.Get, "https://account.dorlavan.com/api-key/api/v2/api-key");
+            var request = new HttpRequestMessage(HttpMethod.Get, Ixtalor.AccountURL + "/api-key/api/v2/api-key");
 
             //Construct the bearer token
             string authzHeaderValue = "Bearer " + jwttoken;
@@ -80,7 +80,7 @@ namespace FenbeVo
             {
                 // The same endpoint with POST creates a key, and the reply is a single object with
                 // api_key.
-                var request1 = new HttpRequestMessage(HttpMethod.Post, "https://account.dorlavan.com/api-key/api/v2/api-key");
+                var request1 = new HttpRequestMessage(HttpMethod.Post, Ixtalor.AccountURL + "/api-key/api/v2/api-key");
                 request1.Headers.Add("Authorization", authzHeaderValue);
                 var response3 = AddinEnv.httpClient.SendAsync(request1).GetAwaiter().GetResult();
                 try
