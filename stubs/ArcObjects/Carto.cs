@@ -153,9 +153,6 @@ namespace ESRI.ArcGIS.Carto
             }
         }
 
-        /// <summary>Raised by Refresh, for a host that redraws its table of contents.</summary>
-        public event Action Refreshed;
-
         public ILayer get_Layer(int index) => layers[index];
 
         public void InsertLayer(ILayer layer, bool autoArrange, int pos) => layers.Insert(pos, layer);
@@ -167,6 +164,7 @@ namespace ESRI.ArcGIS.Carto
 
         public void DeleteLayer(ILayer layer) => layers.Remove(layer);
 
-        public void Refresh() => Refreshed?.Invoke();
+        /// <summary>The stand-in draws nothing.</summary>
+        public void Refresh() { }
     }
 }

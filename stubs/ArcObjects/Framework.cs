@@ -121,12 +121,11 @@ namespace ESRI.ArcGIS.ArcMapUI
         public event IDocumentEvents_OpenDocumentEventHandler OpenDocument;
         public event IDocumentEvents_CloseDocumentEventHandler CloseDocument;
 #pragma warning restore CS0067
-        /// <summary>Raised by UpdateContents, for a host that redraws its table of contents.</summary>
-        public event Action ContentsUpdated;
 
         public IContentsView get_ContentsView(int index) => throw new ArgumentOutOfRangeException(nameof(index));
 
-        public void UpdateContents() => ContentsUpdated?.Invoke();
+        /// <summary>The stand-in host redraws its table of contents from the map on its own.</summary>
+        public void UpdateContents() { }
     }
 
     /// <summary>The ArcMap application: its document and the add-in's dockable windows.</summary>
