@@ -42,6 +42,15 @@ namespace FenbeVo.Tests
             }
             Ixtalor.LoggedIn = false;
             AddinEnv.ApiStreamToken = null;
+            FilterForm.ApplyingFilter = FilterForm.imagesSelected = FilterForm.cloudSelected = false;
+            FilterForm.onaSelected = FilterForm.sunElSelected = FilterForm.dateSelected = false;
+            ImageStream.previousBBOX = "";
+        }
+
+        public static void LogIn(string key)
+        {
+            Ixtalor.LoggedIn = true;
+            AddinEnv.ApiStreamToken = key;
         }
 
         public static ILayer Group(string name) => Map.Layer.FirstOrDefault(l => l is IGroupLayer && l.Name == name);
