@@ -1,7 +1,6 @@
 // Stand-in for ESRI ArcObjects' ESRI.ArcGIS.Carto: the map, group layers and WMS/WMTS layers.
 // Maps and groups hold their layers in order; a WMS layer's Connect keeps its connection name and
 // gives it one sub-layer; nothing is fetched or drawn.
-using System;
 using System.Collections.Generic;
 using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.esriSystem;
