@@ -26,14 +26,17 @@ namespace FenbeVo
 
             var credential = new PasswordCredential(resource, userName, accessToken);
             passwordVault.Add(credential);
+            // A key stored in this process is not cleared by the first read.
+            setCredentialSet();
         }
 
         public string GetCredential()
         {
             var passwordVault = new PasswordVault();
 
-            // On the first read in this process, every stored key is deleted, so a key saved in an
-            // earlier session is never returned and the user must enter it again.
+            // On the first read in this process, unless a key was stored in it already, every stored
+            // key is deleted, so a key saved in an earlier session is never returned and the user
+            // must enter it again.
             if (!credentialSet)
             {
                 DeleteIXTALORCredential();

@@ -37,7 +37,8 @@ namespace FenbeVo.Tests
         [Fact]
         public void CredentialManagerForgetsOlderKeysOnItsFirstReadThenKeepsOneKey()
         {
-            typeof(CredentialManager).GetField("credentialSet", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            FieldInfo credentialSet = typeof(CredentialManager).GetField("credentialSet", BindingFlags.NonPublic | BindingFlags.Static);
+            credentialSet.SetValue(null, false);
             new PasswordVault().Add(new PasswordCredential("IXTALOR_credentials", "earlier", "old-key"));
             CredentialManager credentials = new CredentialManager();
 
@@ -47,6 +48,10 @@ namespace FenbeVo.Tests
             credentials.SetCredential("other", "key-2");
             Assert.Equal("key-2", credentials.GetCredential());
             Assert.Single(new PasswordVault().FindAllByResource("IXTALOR_credentials"));
+
+            credentialSet.SetValue(null, false); // a key stored before the process's first read stays
+            credentials.SetCredential("demo", "key-3");
+            Assert.Equal("key-3", credentials.GetCredential());
         }
     }
 }
