@@ -60,7 +60,7 @@ namespace FenbeVo
 
             //Send the request and confirm its successfully made
             var response1 = AddinEnv.httpClient.SendAsync(request).GetAwaiter().GetResult();
-            // A failed status only shows a message, and the body is still read below.
+            // A failed status shows a message and returns the empty key.
             try
             {
                 response1.EnsureSuccessStatusCode();
@@ -70,6 +70,7 @@ namespace FenbeVo
             {
                 string mesg = "API Login Failed: JWT expired. Error: \n" + e.Message;
                 System.Windows.Forms.MessageBox.Show(mesg);
+                return DeleteAPIKey;
             }
 
             //if API Token exists, read the first one, else create a new one
@@ -92,6 +93,7 @@ namespace FenbeVo
                 {
                     string mesg = "API Login Failed: Could not create API Token. Error: \n" + e.Message;
                     System.Windows.Forms.MessageBox.Show(mesg, "API Token failure");
+                    return DeleteAPIKey;
                 }
 
                 var responseString = response3.Content.ReadAsStringAsync().GetAwaiter().GetResult();

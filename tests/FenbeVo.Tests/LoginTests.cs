@@ -69,16 +69,28 @@ namespace FenbeVo.Tests
         }
 
         [Fact]
-        public void ReturnAccessTokenGivesAnEmptyKeyWhenTheSignInIsRefused()
+        public void ReturnAccessTokenGivesAnEmptyKeyWhenAnyStepIsRefused()
         {
-            Replies replies = Replies.Use(request => Replies.Json("{\"error\": \"invalid_grant\"}", HttpStatusCode.Unauthorized));
-            string key = null;
+            var refusals = new[]
+            {
+                new[] { "POST /auth/realms/mds/protocol/openid-connect/token", "API Login Failed: Please fix username and/or password" },
+                new[] { "GET /api-key/api/v2/api-key", "API Login Failed: JWT expired." },
+                new[] { "POST /api-key/api/v2/api-key", "API Login Failed: Could not create API Token." },
+            };
+            foreach (string[] refusal in refusals)
+            {
+                Replies replies = Replies.Use(request => request.Method + " " + request.RequestUri.AbsolutePath == refusal[0]
+                    ? Replies.Json("{\"error\": \"refused\"}", HttpStatusCode.Unauthorized)
+                    : Replies.Json(request.Method == HttpMethod.Get ? "[]" : "{\"access_token\": \"jwt-1\"}"));
+                string key = null;
 
-            var shown = MessageBoxes.Close(() => key = Utilities.ReturnAccessToken("demo", "wrong"));
+                var shown = MessageBoxes.Close(() => key = Utilities.ReturnAccessToken("demo", "secret"));
 
-            Assert.Equal("", key);
-            Assert.Equal(new[] { "API Login Failed: Please fix username and/or password" }, shown);
-            Assert.Single(replies.Requests);
+                Assert.Equal("", key);
+                Assert.StartsWith(refusal[1], shown.Single());
+                HttpRequestMessage last = replies.Requests.Last();
+                Assert.Equal(refusal[0], last.Method + " " + last.RequestUri.AbsolutePath);
+            }
         }
     }
 }
