@@ -17,8 +17,7 @@ namespace FenbeVo
     public class DorlavanLayer
     {
         /// <summary>
-        /// Shared flag set by the group lookups. AddWMSSeamlinesLayer reads it without setting it,
-        /// so its result depends on the last AddWMTSLayer or AddVividLayer call.
+        /// Shared flag set by the group lookups of AddWMTSLayer and AddVividLayer.
         /// </summary>
         public static bool groupLayerThere = false;   //a global variable to indicate there's  layer group with the same group name
         public static bool groupLayerPCM = false;
@@ -288,8 +287,22 @@ namespace FenbeVo
 
             }
 
-            // groupLayer may still be null here when no group named groupName exists.
-            if (!groupLayerThere)
+            //no group by that name add a new one
+            if (groupLayer == null)
+            {
+                groupLayer = new GroupLayerClass();
+                groupLayer.Name = groupName;
+                mapLayers.InsertLayer(groupLayer, true, 0);
+            }
+
+            // Seamlines are added once to each group, whatever the other groups hold.
+            ICompositeLayer groupLayers = (ICompositeLayer)groupLayer;
+            bool seamlinesThere = false;
+            for (int i = 0; i < groupLayers.Count; i++)
+            {
+                seamlinesThere = seamlinesThere || groupLayers.get_Layer(i).Name == "Seamlines";
+            }
+            if (!seamlinesThere)
             {
                 string url = "https://api.dorlavan.com";
                 string baseurl = url + "/basemaps/v1/seamlines/ows?request=getcapabilities";  // new seamlines url

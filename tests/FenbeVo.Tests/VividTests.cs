@@ -29,6 +29,10 @@ namespace FenbeVo.Tests
             // A second click finds both groups and adds nothing.
             button.Click();
             Assert.Equal(2, Host.Names(Host.Group("VividStandard")).Length);
+
+            // Seamlines for a group not on the map make it, whatever the last group lookup found.
+            new DorlavanLayer("key-1").AddWMSSeamlinesLayer("product_name='VIVID_STANDARD'", "Other");
+            Assert.Equal(new[] { "Seamlines" }, Host.Names(Host.Group("Other")));
         }
     }
 }
