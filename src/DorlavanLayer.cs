@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.GISClient;
@@ -246,7 +247,7 @@ namespace FenbeVo
             finalWMSMapLayer.Name = name;
 
             //Datetype
-            DateTime date = DateTime.Parse(imagedate);
+            DateTime date = DateTime.Parse(imagedate, CultureInfo.InvariantCulture);
 
             ESRI.ArcGIS.Carto.ILayerPosition layerPosition = finalWMSMapLayer as ILayerPosition;
             // Weight is the negated number of days since 1995-01-01, so newer images get lower

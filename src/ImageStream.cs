@@ -5,6 +5,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using System.Windows.Forms;
@@ -204,8 +205,9 @@ namespace FenbeVo
 									if (dataInFilter && sceneInFilterOA && sceneInFilterCC && sceneInFilterSE && dataInDateRange)
 									{
 										//Make sure that the acquisition date is short date
-										string shortAcqDate = ((DateTime)DateTime.Parse(f.properties.acquisitionDate.ToString())).Date.ToShortDateString();
-										// The layer name is built as source-date-legacyIdentifier.
+										string shortAcqDate = ((DateTime)DateTime.Parse(f.properties.acquisitionDate.ToString())).Date.ToString("d", CultureInfo.InvariantCulture);
+										// The layer name is built as source-date-legacyIdentifier, with
+										// the invariant short date, which holds no hyphen.
 										// CompareImages matches existing layer names against this
 										// string, so both must use the same format.
 										string legID = string.Format("{0}-{1}-{2}", f.properties.source.ToString(), shortAcqDate, f.properties.legacyIdentifier.ToString());
@@ -229,7 +231,7 @@ namespace FenbeVo
 						if (eventList.Count > 0)
 						{
 							//Get only the top images your filtering for
-							List<List<string>> imagesToAdd = eventList.OrderByDescending(x => DateTime.Parse(x[2])).Take(layerCount).ToList();
+							List<List<string>> imagesToAdd = eventList.OrderByDescending(x => DateTime.Parse(x[2], CultureInfo.InvariantCulture)).Take(layerCount).ToList();
 
 							//For each of the catalog IDs, add to arcmap
 							CompareImages(imagesToAdd);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geometry;
@@ -22,7 +23,7 @@ namespace FenbeVo.Tests
 
         private static string[] Streamed() => Host.Names(Host.Group("Dorlavan Imagery")).OrderBy(n => n).ToArray();
 
-        private static string Name(string source, int month, int day, string id) => source + "-" + new DateTime(2026, month, day).ToShortDateString() + "-" + id;
+        private static string Name(string source, int month, int day, string id) => source + "-" + new DateTime(2026, month, day).ToString("d", CultureInfo.InvariantCulture) + "-" + id;
 
         [Fact]
         public void StreamsTheFiveNewestScenesOfTheKeptDataLayersForTheExtent()
@@ -37,8 +38,10 @@ namespace FenbeVo.Tests
                 Feature("A5", "DV01", "2026-09-14T10:00:00Z"),
                 Feature("A6", "DV02", "2026-08-01T10:00:00Z"),
                 Feature("A7", "DV03", "2026-11-25T10:00:00Z", dataLayer: "archive"));
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("nl-NL"); // its short date holds hyphens
 
-            ImageStream.GetImagesInExtent(extent);
+            try { ImageStream.GetImagesInExtent(extent); } finally { CultureInfo.CurrentCulture = culture; }
 
             string url = replies.Requests.Single().RequestUri.ToString();
             Assert.StartsWith(Ixtalor.BaseURL + "/streaming/v1/ogc/wfs?", url);
