@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace FenbeVo
@@ -61,9 +62,11 @@ namespace FenbeVo
                         // Age counts whole calendar days from local today, e.g. acquired on the
                         // 1st and viewed on the 11th gives 10.
                         int days = (DateTime.Now.Date - date.Date).Days;
+                        // A date with a zone marker parses to local time; the time is shown in UTC.
+                        DateTime dateUtc = DateTime.Parse(finalProps["acquisitionDate"], null, DateTimeStyles.AdjustToUniversal);
                         // Drops sub-second ticks so the time prints as e.g. 10:15:42 rather than
                         // 10:15:42.1234567.
-                        DateTime dateZ = date.AddTicks(-(date.Ticks % TimeSpan.TicksPerSecond));
+                        DateTime dateZ = dateUtc.AddTicks(-(dateUtc.Ticks % TimeSpan.TicksPerSecond));
                         // Add throws if the service already returned an "age" key; the catch then
                         // skips the time field too.
                         finalProps.Add("age", days.ToString());

@@ -50,11 +50,24 @@ namespace FenbeVo.Tests
             Host.LogIn("key-6");
             Replies replies = Feature(", \"processingLevel\": \"LV2A\", \"bandDescription\": \"Natural Color\"");
 
-            List<KeyValuePair<string, string>> values = ImageProperties.GetImageProperties("DV01-11/20/2026-ID-WITH-HYPHENS");
+            List<KeyValuePair<string, string>> values;
+            string zone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo"); // a user not in UTC
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                values = ImageProperties.GetImageProperties("DV01-11/20/2026-ID-WITH-HYPHENS");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zone);
+                TimeZoneInfo.ClearCachedData();
+            }
 
             Assert.EndsWith("cql_filter=legacyIdentifier='ID-WITH-HYPHENS'", Uri.UnescapeDataString(replies.Requests.Single().RequestUri.ToString()));
             Assert.Equal("LV2A", values.Single(p => p.Key == "Production Level").Value);
             Assert.Equal("Natural Color", values.Single(p => p.Key == "Product Type").Value);
+            Assert.Equal("10:15:42", values.Single(p => p.Key == "Acquisition Time UTC").Value);
         }
     }
 }
