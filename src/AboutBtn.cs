@@ -14,6 +14,7 @@ namespace FenbeVo
             AboutFrm aboutForm = new AboutFrm();
             // ShowDialog blocks ArcMap until the about form closes.
             aboutForm.ShowDialog();
+            aboutForm.Dispose();
         }
 
         protected override void OnUpdate()

@@ -98,6 +98,7 @@ namespace FenbeVo
 					{
 						string message1 = "Unable to get images in extent. Error: \n" + ex.Message;
 						MessageBox.Show(message1, "Image extent error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						return;
 					}
 					//Deserialize the JSOM
 					try

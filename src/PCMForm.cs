@@ -92,6 +92,8 @@ namespace FenbeVo
                 {
                     groupLayer = layer as IGroupLayer;
                     mapLayers.DeleteLayer(groupLayer);
+                    // The next layer moves into slot i, so it is tested next.
+                    i--;
                 }
             }
         }

@@ -59,8 +59,7 @@ namespace FenbeVo
             var request = new HttpRequestMessage(HttpMethod.Get, $"{Ixtalor.BaseURL}/streaming/v1/ogc/wfs?service=WFS&request=GetFeature&version=2.0.0&typename=Dorlavan:FinishedFeature&outputFormat=application/json&json&dorlavan_api_key={token}&cql_filter=featureId='{safeFeatureId}'");
             List<KeyValuePair<string, string>> headers = new List<KeyValuePair<string, string>>();
 
-            // Unlike the catalog id lookup, an error status is not turned into null here; the body
-            // is parsed regardless.
+            // As in the catalog id lookup, any non-success status yields null.
             var response = AddinEnv.httpClient.SendAsync(request).GetAwaiter().GetResult();
 
             try
@@ -69,6 +68,7 @@ namespace FenbeVo
             }
             catch (Exception e)
             {
+                return null;
             }
 
             var responseBody = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
