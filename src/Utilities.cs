@@ -16,9 +16,9 @@ namespace FenbeVo
         /// </summary>
         public static string ReturnAccessToken(string username, string password)
         {
-            string jwtToken = Ixtalor.AccountURL + "/auth/realms/mds/protocol/openid-connect/token";
+            string tokenURL = Ixtalor.AccountURL + "/auth/realms/mds/protocol/openid-connect/token";
             string token = "";
-            string DeleteAPIKey = "";
+            string apiKey = "";
             var values = new KeyValuePair<string, string>[]
             {
          new KeyValuePair<string, string>( "username", username),
@@ -31,10 +31,10 @@ namespace FenbeVo
             // in the same process.
             System.Net.ServicePointManager.Expect100Continue = true;
             System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
-            //client request the jwtToken with these settings
+            //client request the JWT with these settings
             try
             {
-                var response = AddinEnv.httpClient.PostAsync(jwtToken, new FormUrlEncodedContent(values)).GetAwaiter().GetResult();
+                var response = AddinEnv.httpClient.PostAsync(tokenURL, new FormUrlEncodedContent(values)).GetAwaiter().GetResult();
                 response.EnsureSuccessStatusCode();
                 token = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
 
@@ -43,7 +43,7 @@ namespace FenbeVo
             {
                 // A refused login returns the empty key, which leaves the user logged out.
                 System.Windows.Forms.MessageBox.Show("API Login Failed: Please fix username and/or password");
-                return DeleteAPIKey;
+                return apiKey;
             }
 
 
@@ -70,7 +70,7 @@ namespace FenbeVo
             {
                 string mesg = "API Login Failed: JWT expired. Error: \n" + e.Message;
                 System.Windows.Forms.MessageBox.Show(mesg);
-                return DeleteAPIKey;
+                return apiKey;
             }
 
             //if API Token exists, read the first one, else create a new one
@@ -93,22 +93,22 @@ namespace FenbeVo
                 {
                     string mesg = "API Login Failed: Could not create API Token. Error: \n" + e.Message;
                     System.Windows.Forms.MessageBox.Show(mesg, "API Token failure");
-                    return DeleteAPIKey;
+                    return apiKey;
                 }
 
                 var responseString = response3.Content.ReadAsStringAsync().GetAwaiter().GetResult();
-                var test = JsonConvert.DeserializeObject<dynamic>(responseString);
-                DeleteAPIKey = (string)test["api_key"];
+                var apiKeyReply = JsonConvert.DeserializeObject<dynamic>(responseString);
+                apiKey = (string)apiKeyReply["api_key"];
 
             }
             else
             {
-                var test = JsonConvert.DeserializeObject<dynamic>(response2);
+                var apiKeyReply = JsonConvert.DeserializeObject<dynamic>(response2);
                 // The GET reply is an array, and only the first entry's key is used.
-                DeleteAPIKey = (string)test[0]["api_key"];
+                apiKey = (string)apiKeyReply[0]["api_key"];
 
             }
-            return DeleteAPIKey;
+            return apiKey;
 
         }
 
@@ -123,7 +123,7 @@ namespace FenbeVo
             IEnvelope mapExtentGeo
             = (IEnvelope)((ESRI.ArcGIS.esriSystem.IClone)mapExtent).Clone();
             // EPSG 4326 gives the envelope in latitude and longitude.
-            mapExtentGeo.Project(Utilities.CreateSpatialReferenceBySRID((int)4326));
+            mapExtentGeo.Project(Utilities.CreateSpatialReferenceBySRID(AddinEnv.DEFAULT_SRID));
             return mapExtentGeo;
 
         }
