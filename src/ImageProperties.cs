@@ -25,11 +25,10 @@ namespace FenbeVo
             }
 
             string catId;
-            // Counts hyphens, not underscores. With exactly two, the third segment is the id; with
-            // more, everything after the second hyphen is kept, so an id that itself contains
-            // hyphens survives.
-            int underscoreCount = layerName.Count(c => c == '-');
-            if (underscoreCount == 2)
+            // Counts hyphens. With exactly two, the third segment is the id; with more, everything
+            // after the second hyphen is kept, so an id that itself contains hyphens survives.
+            int hyphenCount = layerName.Count(c => c == '-');
+            if (hyphenCount == 2)
             {
                 catId = layerName.Split('-')[2];
             }
@@ -115,8 +114,8 @@ namespace FenbeVo
 
             string spatialAccuracy;
             rawProps.TryGetValue("spatialAccuracy", out spatialAccuracy);
-            string ProuctType;
-            rawProps.TryGetValue("productType", out ProuctType);
+            string productType;
+            rawProps.TryGetValue("productType", out productType);
 
             // Falls back to processingLevel when spatialAccuracy is absent or empty. Remove then
             // Add moves this label to the end of the enumeration, so it appears after "Is
@@ -128,7 +127,7 @@ namespace FenbeVo
             }
 
             // Same fallback to bandDescription; this label likewise moves to the end.
-            if (string.IsNullOrEmpty(ProuctType))
+            if (string.IsNullOrEmpty(productType))
             {
                 propMappingDict.Remove("Product Type");
                 propMappingDict.Add("Product Type", "bandDescription");
