@@ -53,28 +53,17 @@ namespace FenbeVo
 
 			//If zoomed in below threshold, update the current imagery
 			//API token is lost after saving, so try getting it from settings
-			if (AddinEnv.ApiStreamToken == null)
-			{
-				apiToken = AddinEnv.ApiStreamToken;
-			}
-			else
-			{
-				apiToken = AddinEnv.ApiStreamToken;
-			}
+			apiToken = AddinEnv.ApiStreamToken;
 			
 			// Requests are made only while layerCount is at least 5.
 			if (layerCount >= 5)
 			{
-				string side1 = env.YMin.ToString();
 				// Replacing commas with dots keeps the query parseable under cultures whose
 				// decimal separator is a comma. For example, "12,5" becomes "12.5".
-				string yMinLimit = side1.Replace(',', '.');
-				string side2 = env.XMin.ToString();
-				string xMinLimit = side2.Replace(',', '.');
-				string side3 = env.YMax.ToString();
-				string yMaxLimit = side3.Replace(',', '.');
-				string side4 = env.XMax.ToString();
-				string xMaxLimit = side4.Replace(',', '.');
+				string yMinLimit = env.YMin.ToString().Replace(',', '.');
+				string xMinLimit = env.XMin.ToString().Replace(',', '.');
+				string yMaxLimit = env.YMax.ToString().Replace(',', '.');
+				string xMaxLimit = env.XMax.ToString().Replace(',', '.');
 				// The box is sent latitude first, as yMin,xMin,yMax,xMax.
 				string bboxString = String.Format("bbox={0},{1},{2},{3}", yMinLimit, xMinLimit, yMaxLimit, xMaxLimit);
 
@@ -291,8 +280,8 @@ namespace FenbeVo
 			var hashedCatIdList = new HashSet<string>(catidsInMyView);
 			// SetEquals ignores order and duplicates. The group is rebuilt only when the names of
 			// the newest scenes differ from the names of the layers already in the group.
-			bool isSuperset = hashedCatIdList.SetEquals(currentImagesInView);
-			if (!isSuperset)
+			bool sameImages = hashedCatIdList.SetEquals(currentImagesInView);
+			if (!sameImages)
 			{
 				//Get list of images that are not already in the imagery layer
 				foreach (List<string> catIdInExtent in catidsInExtent)
