@@ -63,7 +63,6 @@ namespace FenbeVo
             {
                 groupLayer = new GroupLayerClass();
                 groupLayer.Name = groupName;
-                ILayerPosition layerPosition = groupLayer as ILayerPosition;
                 mapLayers.InsertLayer(groupLayer, true, 0);
                 groupLayerThere = false;
             }
@@ -138,7 +137,6 @@ namespace FenbeVo
             {
                 groupLayer = new GroupLayerClass();
                 groupLayer.Name = groupName;     
-                ILayerPosition layerPosition = groupLayer as ILayerPosition;
                 mapLayers.InsertLayer(groupLayer, true, 0);
                 groupLayerThere = false;
             }
@@ -389,7 +387,6 @@ namespace FenbeVo
             {
                 groupLayer = new GroupLayerClass();
                 groupLayer.Name =  groupName ;
-                ILayerPosition layerPosition = groupLayer as ILayerPosition;
                 mapLayers.InsertLayer(groupLayer, true, 0);
                 groupLayerPCM = false;
             }
@@ -400,12 +397,12 @@ namespace FenbeVo
 
 		    // PCM change detection URL 
 
-            string mapedurl = url + "/analytics/v1/vector/change-detection/Dorlavan/ows?request=GetCapabilities";
+            string changeDetectionURL = url + "/analytics/v1/vector/change-detection/Dorlavan/ows?request=GetCapabilities";
 
             //Create New WMS Connection
             IWMSConnectionName wmsConnectionName = new WMSConnectionNameClass();
             IPropertySet propertySet = new PropertySetClass();
-            propertySet.SetProperty("URL", mapedurl); 
+            propertySet.SetProperty("URL", changeDetectionURL); 
             // For change detection, the layer name from the caller is sent as LAYERNAME, where
             // other layers use a fixed connection name.
             propertySet.SetProperty("LAYERNAME", layerName);
