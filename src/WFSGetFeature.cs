@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using System;
-using System.Collections.Generic;
 using System.Net.Http;
 
 namespace FenbeVo
@@ -11,7 +10,6 @@ namespace FenbeVo
     /// </summary>
     class WFSGetFeature
     {
-        private HttpClient httpClient;
         private string token;
 
         public WFSGetFeature()
@@ -27,7 +25,6 @@ namespace FenbeVo
             string safeCatId = Uri.EscapeDataString((catId ?? "").Replace("'", "''"));
             string url = $"{Ixtalor.BaseURL}/streaming/v1/ogc/wfs?service=WFS&request=GetFeature&version=2.0.0&typename=Dorlavan:FinishedFeature&outputFormat=application/json&json&dorlavan_api_key={token}&cql_filter=legacyIdentifier='{safeCatId}'";
             var request = new HttpRequestMessage(HttpMethod.Get, url);
-            List<KeyValuePair<string, string>> headers = new List<KeyValuePair<string, string>>();
 
             // Blocks the calling thread until the response arrives.
             var response = AddinEnv.httpClient.SendAsync(request).GetAwaiter().GetResult();
@@ -37,7 +34,7 @@ namespace FenbeVo
                 // Any non-success status yields null instead of an exception.
                 response.EnsureSuccessStatusCode();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return null;
             }
@@ -57,7 +54,6 @@ namespace FenbeVo
         {
             string safeFeatureId = Uri.EscapeDataString((featureId ?? "").Replace("'", "''"));
             var request = new HttpRequestMessage(HttpMethod.Get, $"{Ixtalor.BaseURL}/streaming/v1/ogc/wfs?service=WFS&request=GetFeature&version=2.0.0&typename=Dorlavan:FinishedFeature&outputFormat=application/json&json&dorlavan_api_key={token}&cql_filter=featureId='{safeFeatureId}'");
-            List<KeyValuePair<string, string>> headers = new List<KeyValuePair<string, string>>();
 
             // As in the catalog id lookup, any non-success status yields null.
             var response = AddinEnv.httpClient.SendAsync(request).GetAwaiter().GetResult();
@@ -66,7 +62,7 @@ namespace FenbeVo
             {
                 response.EnsureSuccessStatusCode();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return null;
             }
