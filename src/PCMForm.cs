@@ -30,17 +30,9 @@ namespace FenbeVo
         {
             InitializeComponent();
 
-            // The empty branch leaves apiToken untouched when logged out, so the year handlers may
-            // run with a null or stale token.
-            if (!Ixtalor.LoggedIn)
-            {
-            }
-            // Initialize the value
-            else if (AddinEnv.ApiStreamToken != null)
-            {
-                apiToken = AddinEnv.ApiStreamToken;
-            }
-            else
+            // Initialize the value. When logged out, apiToken is left untouched, so the year
+            // handlers may run with a null or stale token.
+            if (Ixtalor.LoggedIn)
             {
                 apiToken = AddinEnv.ApiStreamToken;
             }
@@ -235,13 +227,10 @@ namespace FenbeVo
         }
 
         /// <summary>
-        /// For this year, checking only shows a notice and adds no layers. The pcid values are
-        /// never used here.
+        /// For this year, checking only shows a notice and adds no layers.
         /// </summary>
         private void pcm2023CheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            string pcid_eo = "pcm_eo_2020";
-            string pcid_sar = "pcm_sar_2020";
             string groupname = "CM 2023";
             if (pcm2023CheckBox.Checked == true)
             {
