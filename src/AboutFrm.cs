@@ -24,7 +24,7 @@ namespace FenbeVo
             this.logoPictureBox = new PictureBox();
             this.detailsLabel = new Label();
             this.okButton = new Button();
-            this.logoPictureBox.Image = Properties.Resources._8LY5MmLG_400x400;
+            this.logoPictureBox.Image = Properties.Resources.Logo;
             this.logoPictureBox.Location = new Point(12, 12);
             this.logoPictureBox.Size = new Size(100, 100);
             this.logoPictureBox.SizeMode = PictureBoxSizeMode.Zoom;

@@ -47,9 +47,9 @@ namespace FenbeVo.Properties {
             }
         }
         
-        internal static System.Drawing.Bitmap _8LY5MmLG_400x400 {
+        internal static System.Drawing.Bitmap Logo {
             get {
-                object obj = ResourceManager.GetObject("8LY5MmLG_400x400", resourceCulture);
+                object obj = ResourceManager.GetObject("Logo", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
