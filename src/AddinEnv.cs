@@ -49,9 +49,7 @@ namespace FenbeVo
         {
             get
             {
-                IApplication app = AddInStartupObject.GetHook<IMxApplication>() as IApplication;
-
-                return app;
+                return AddInStartupObject.GetHook<IMxApplication>() as IApplication;
             }
         }
         public static HttpClient httpClient;

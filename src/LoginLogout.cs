@@ -119,10 +119,10 @@ namespace FenbeVo
                 ILayer layer = map.Layer[i];
                 if (layer is IGroupLayer)
                 {
-                    if(((IGroupLayer)layer).Name == groupName)
+                    if (layer.Name == groupName)
                     {
                         grpLayer = (IGroupLayer)layer;
-                        mapLayers.DeleteLayer((ILayer)grpLayer);
+                        mapLayers.DeleteLayer(grpLayer);
                         // Deleting shifts later layers down one index, so the loop steps back to
                         // test the layer that moved into slot i.
                         i--;

@@ -14,7 +14,7 @@ namespace FenbeVo
             ArcMap.Events.CloseDocument += TreeViewListenOnCloseDocument;
         }
 
-        #region CalBacks
+        #region Callbacks
 
         private void TreeViewListenOnNewDocument()
         {
